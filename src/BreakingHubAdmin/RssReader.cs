@@ -1,0 +1,50 @@
+using System;
+using System.IO;
+using System.Net;
+using System.Xml;
+using System.Xml.Linq;
+using System.Collections.Generic;
+using System.Linq;
+using DataMongo.Entities;
+
+namespace BreakingHubAdmin
+{
+    public class RssReader
+    {
+        public static IEnumerable<Rss> GetRssFeed(string feedUrl)
+        {
+            try
+            {
+                var loanNode = XNamespace.Get("http://search.yahoo.com/mrss/");
+
+                var wc = new WebClient();
+                var rssData = wc.DownloadString(feedUrl);
+                // DTDs are parsed, but with a null resolver no external entities or DTD files are
+                // fetched.
+                var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse, XmlResolver = null };
+                XDocument xmlDoc;
+                using (var reader = XmlReader.Create(new StringReader(rssData), settings))
+                {
+                    xmlDoc = XDocument.Load(reader);
+                }
+
+                var data = (from story in xmlDoc.Descendants("item")
+                            select new Rss
+                            {
+                                Title = (string)story.Element("title"),
+                                Link = (string)story.Element("link"),
+                                Description = (string)story.Element("description"),
+                                PublishDate = (string)story.Element("pubDate"),
+                                ImageUrl = story.Element(loanNode + "thumbnail").Attribute("url").Value
+                            }).Take(20).ToList();
+                return data.ToList();
+            }
+            catch (Exception ex)
+            {
+                // Any failure, whether network, parsing or a missing element, yields null rather
+                // than an empty list, so callers must check for null.
+                return null;
+            }
+        }
+    }
+}

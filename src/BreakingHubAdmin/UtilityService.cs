@@ -1,0 +1,225 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Dynamic;
+using System.Linq;
+using System.Net;
+using System.Text.RegularExpressions;
+
+using System.Configuration;
+using System.Net.Mail;
+using DataMongo;
+
+
+namespace BreakingHubAdmin
+{
+
+    /// <summary>
+    /// Static helpers for an admin site. Each database lookup builds a new repository and filters
+    /// with GetAll().Where(...), so the whole result of GetAll is loaded per call before filtering.
+    /// </summary>
+    public static class UtilityService
+    {
+
+
+        #region get Image Url from Content
+        public static string GetImageUrlFromSite(string stringUrl)
+        {
+            
+
+            string responseText = string.Empty;
+            using (WebClient client = new WebClient())
+            {
+                // DownloadString throws on a bad URL or a failed request, and this call sits
+                // outside the try below, so that exception reaches the caller.
+                responseText = client.DownloadString(stringUrl);
+            }
+            List<Uri> p = new List<Uri>();
+            string _Imase = "../../Images/NoImage.jpg";
+            var regX = "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>";
+            var mchs = Regex.Matches(responseText, regX, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            try
+            {
+                if (mchs.Count > 0)
+                {
+                    string val1;
+                    string val;
+                    foreach (Match m in mchs)
+                    {
+
+                        val1 = m.Groups[1].Value;
+                        // new Uri throws on a relative src such as "/img/a.jpg"; the catch then
+                        // returns null for the whole page, so later images are not tried.
+                        val = new Uri(val1).ToString().ToLower();
+
+                        // Lowercasing first makes every check case-insensitive. A match needs a
+                        // listed folder, no "/ads/", ".jpg" or ".jpeg" with no ".png" or ".gif",
+                        // and "height" and "width" somewhere in the URL.
+                        bool isValidProductImage = (val.Contains("/media/") || val.Contains("/assets/img/") || val.Contains("/assets/images/") || val.Contains("/assets/") || val.Contains("/images/article/") || val.Contains("/images/") || val.Contains("/files/")) && !val.Contains("/ads/")  &&
+                          (!val.Contains(".png") && (val.Contains(".jpg") || val.Contains(".jpeg")) && !val.Contains(".gif") && val.Contains("height")) && val.Contains("width");
+
+                        if (isValidProductImage)
+                        {
+                            // The first matching image in page order is returned.
+                            return val;
+                        }
+                    }
+                }
+
+                // Returns null when nothing matches.
+                return null;
+            }
+            catch (Exception ex)
+            {
+                return null;
+            }
+        }
+        #endregion
+
+        #region  ShareLink
+
+        /// <summary>
+        /// Builds a javascript: link that calls popup_share with an 800x320 window, so it only
+        /// works on pages that define that function.
+        /// </summary>
+        public static string GetFacebookShareLink(int feedpostId)
+        {
+            RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
+            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
+            DataMongo.Entities.FeedPost feedPost = new DataMongo.Entities.FeedPost();
+            // With no post for the id, a new FeedPost is used instead. Its Title is then used in
+            // the URL, so the method depends on Title having a value.
+            if (a.Count > 0) { feedPost = a[0]; }
+            // Apostrophes become backticks before escaping because the URL ends up inside a
+            // single-quoted JavaScript string. It is escaped again in the next line because it is
+            // passed as a query value.
+            string shareUrl = ConfigurationManager.AppSettings["ShareLinkUrl"].ToString() + "/Feed/" + feedPost.FeedPostId + "/" + Uri.EscapeDataString(feedPost.Title.Replace("'", "`"));
+            string urlName = "javascript:popup_share('http://www.facebook.com/sharer.php?u=" + Uri.EscapeDataString(shareUrl) + "&t=Share',800,320)";
+            return urlName;
+        }
+
+        public static string GettwitterShareLink(int feedpostId)
+        {
+            RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
+            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
+            DataMongo.Entities.FeedPost feedPost = new DataMongo.Entities.FeedPost();
+            if (a.Count > 0) { feedPost = a[0]; }
+            string shareUrl = ConfigurationManager.AppSettings["ShareLinkUrl"].ToString() + "/Feed/" + feedPost.FeedPostId + "/" + Uri.EscapeDataString(feedPost.Title.Replace("'", "`"));
+            string urlName = "javascript:popup_share('http://twitter.com/home?status=" + Uri.EscapeDataString(shareUrl) + "',800,320)";
+            return urlName;
+        }
+
+        #endregion
+
+        #region List of helper for source and category
+
+        /// <summary>
+        /// Returns ShortDescription of the first matching source, or the value from a new Source
+        /// when the id has no match.
+        /// </summary>
+        public static string GetSourceNameById(int id)
+        {
+            RepositoryBaseMongo source = new RepositoryBaseMongo("Source");
+            List<DataMongo.Entities.Source> a = source.GetAll<DataMongo.Entities.Source>().Where(f => f.SourceId == id).ToList();
+            DataMongo.Entities.Source source2 = new DataMongo.Entities.Source();
+            if (a.Count > 0) { source2 = a[0]; }
+            return source2.ShortDescription;
+        }
+
+
+        public static string GetCategoryNameById(int id)
+        {
+            RepositoryBaseMongo source = new RepositoryBaseMongo("Category");
+            List<DataMongo.Entities.Category> a = source.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == id).ToList();
+            DataMongo.Entities.Category source2 = new DataMongo.Entities.Category();
+            if (a.Count > 0) { source2 = a[0]; }
+            return source2.ShortDescription;
+        }
+
+        #endregion
+
+        #region  Remove Special Character
+
+        /// <summary>
+        /// Keeps ASCII letters, digits and '_'. Spaces and '.' become '-', and every other
+        /// character is dropped. For example, "Hi there.v2!" gives "Hi-there-v2".
+        /// </summary>
+        public static string RemoveSpecialCharacters(string str)
+        {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+
+            foreach (char c in str)
+            {
+                if ((c >= '0' && c <= '9') || (c >= 'A' && c <= 'Z') || (c >= 'a' && c <= 'z') || c == '.' || c == '_')
+                {
+                    // '.' passes the check above only so that it can be turned into '-' below.
+                    if (c != '.')
+                    {
+                        sb.Append(c);
+                    }
+                }
+                if (c == ' ' || c == '.')
+                    sb.Append('-');
+            }
+            return sb.ToString();
+        }
+
+        #endregion count 
+
+        #region  Count Feed
+
+        public static int GetSourceFeedCount(int sourceId)
+        {
+            RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
+            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.SourceId == sourceId).ToList();
+            return a.Count();
+        }
+        #endregion count 
+
+        #region  Count Feed
+
+        public static int GeTagFeedsCount(int categoryId)
+        {
+            RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
+            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.CategoryId == categoryId).ToList();
+            return a.Count();
+        }
+        #endregion count
+
+        #region
+
+        public static string GetTagbyCategory(int categoryId)
+        {
+            RepositoryBaseMongo source = new RepositoryBaseMongo("Category");
+            List<DataMongo.Entities.Category> a = source.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == categoryId).ToList();
+            DataMongo.Entities.Category source2 = new DataMongo.Entities.Category();
+            if (a.Count > 0) { source2 = a[0]; }
+            return source2.Tag;
+        }
+
+        #endregion
+
+
+
+        public static bool DownloadImageFromUrl(string imageUrl, string saveurl)
+        {
+            try
+            {
+                //Download and delay 
+                WebClient webClient = new WebClient();
+                webClient.DownloadFile(imageUrl, saveurl);
+                // After a successful download the thread always blocks for one second, and that
+                // delay is part of every call that returns true.
+                System.Threading.Thread.Sleep(1000);
+                return true;
+            }
+            catch (Exception e)
+            {
+                // Any failure, such as a bad URL, a network error or a path that cannot be
+                // written, is returned as false.
+                return false;
+            }
+        }
+
+    }
+}
