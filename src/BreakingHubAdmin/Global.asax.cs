@@ -1,6 +1,7 @@
 using System;
 using Quartz;
 using Quartz.Impl;
+using Quartz.Impl.Triggers;
 using BreakingHubAdmin.Services;
 using System.Web.Mvc;
 using System.Web.Optimization;
@@ -13,14 +14,14 @@ namespace BreakingHubAdmin
         public static void ConfigureQuartzJobs()
         {
             ISchedulerFactory SchedulerManager = new StdSchedulerFactory();
-            IScheduler scheduler = SchedulerManager.GetScheduler();
+            IScheduler scheduler = SchedulerManager.GetScheduler().Result;
             scheduler.Start();
 
             // GetFeedsService
-            JobDetail jobdetailSendRewardSMS = new JobDetail("GetFeedsService", typeof(GetFeedsService));
+            JobDetailImpl jobdetailSendRewardSMS = new JobDetailImpl("GetFeedsService", typeof(GetFeedsService));
             // Repeat count -1 makes the trigger repeat without end, first firing at startup and
             // then every hour; the image job below uses a 24-hour interval.
-            SimpleTrigger triggerSendRewardSMS = new SimpleTrigger("triggerGetFeedsService",
+            SimpleTriggerImpl triggerSendRewardSMS = new SimpleTriggerImpl("triggerGetFeedsService",
                     null, DateTime.UtcNow, null,
                     -1, new TimeSpan(1, 0, 0));
             triggerSendRewardSMS.JobName = jobdetailSendRewardSMS.Name;
@@ -32,8 +33,8 @@ namespace BreakingHubAdmin
 
 
             // GetFeedImageService
-            JobDetail jobdetailSendRewardSMSM = new JobDetail("GetFeedsImageService", typeof(GetFeedsImageService));
-            SimpleTrigger triggerSendRewardSMSM = new SimpleTrigger("triggerGetFeedsImageService",
+            JobDetailImpl jobdetailSendRewardSMSM = new JobDetailImpl("GetFeedsImageService", typeof(GetFeedsImageService));
+            SimpleTriggerImpl triggerSendRewardSMSM = new SimpleTriggerImpl("triggerGetFeedsImageService",
                     null, DateTime.UtcNow, null,
                     -1, new TimeSpan(24, 0, 0));
             triggerSendRewardSMSM.JobName = jobdetailSendRewardSMSM.Name;

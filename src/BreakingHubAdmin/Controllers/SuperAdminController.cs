@@ -38,7 +38,9 @@ namespace BreakingHubAdmin.Controllers
         }
 
         //when user enter username and password
+        // (the password has angle brackets, which request validation would refuse)
         [HttpPost]
+        [ValidateInput(false)]
         public ActionResult LogOnSuperAdmin(string Username, string Password)
         {
 
@@ -619,7 +621,7 @@ namespace BreakingHubAdmin.Controllers
         {
            
             GetFeedsService.GetRssFeedBySource(id);
-            return RedirectToAction("SourceDetail");
+            return RedirectToAction("SourceDetail", new { sourceid = id });
         }
 
         /// <summary>
@@ -630,7 +632,9 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult ExtractSourceUrl(int id)
         {
             GetFeedsService.GetRssFeedBySourceUrl(id);
-            return RedirectToAction("SourceDetail");
+            RepositoryBaseMongo repo = new RepositoryBaseMongo("SourceDetail");
+            var sourceDetailRepo = repo.GetAll<SourceDetail>().Where(f => f.SourceDetailId == id).ToList();
+            return RedirectToAction("SourceDetail", new { sourceid = sourceDetailRepo.Count > 0 ? sourceDetailRepo[0].SourceId : 0 });
         }
         #endregion
 

@@ -3,15 +3,17 @@ using DataMongo;
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DataMongo.Entities;
 
 namespace BreakingHubAdmin.Services
 {
     public class GetFeedsImageService : IJob
     {
-        public void Execute(JobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
             GetFeedImage();
+            return Task.CompletedTask;
         }
 
 

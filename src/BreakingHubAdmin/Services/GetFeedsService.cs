@@ -3,15 +3,17 @@ using DataMongo;
 using System;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using DataMongo.Entities;
 
 namespace BreakingHubAdmin.Services
 {
     public class GetFeedsService : IJob
     {
-        public void Execute(JobExecutionContext context)
+        public Task Execute(IJobExecutionContext context)
         {
             GetRSSFeeds();
+            return Task.CompletedTask;
         }
 
         public static void GetRSSFeeds()

@@ -1,0 +1,15 @@
+using System.Web.Mvc;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
+
+namespace DataMongo.Entities
+{
+    public class SmokingHabits
+    {
+        public ObjectId _id { get; set; }
+
+        [HiddenInput(DisplayValue = false)]
+        public int SmokingHabitsId { get; set; }
+        public string Description { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Web.Mvc;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
+
+namespace DataMongo.Entities
+{
+    public class SocialSetting
+    {
+        public ObjectId _id { get; set; }
+
+        [HiddenInput(DisplayValue = false)]
+        public int SocialSettingId { get; set; }
+        public string Description { get; set; }
+        public bool IsActive { get; set; }
+    }
+}

@@ -1,0 +1,16 @@
+using System.Web.Mvc;
+using MongoDB.Bson;
+using MongoDB.Bson.Serialization.Attributes;
+
+namespace DataMongo.Entities
+{
+    public class TVHabit
+    {
+        public ObjectId _id { get; set; }
+
+        [HiddenInput(DisplayValue = false)]
+        public int TVHabitId { get; set; }
+        public string Description { get; set; }
+        public bool IsActive { get; set; }
+    }
+}
