@@ -35,14 +35,14 @@ namespace BreakingHubAdmin
                                 Link = (string)story.Element("link"),
                                 Description = (string)story.Element("description"),
                                 PublishDate = (string)story.Element("pubDate"),
-                                ImageUrl = story.Element(loanNode + "thumbnail").Attribute("url").Value
+                                ImageUrl = (string)story.Element(loanNode + "thumbnail")?.Attribute("url")
                             }).Take(20).ToList();
                 return data.ToList();
             }
             catch (Exception ex)
             {
-                // Any failure, whether network, parsing or a missing element, yields null rather
-                // than an empty list, so callers must check for null.
+                // Any failure, whether network or parsing, yields null rather than an empty list,
+                // so callers must check for null.
                 return null;
             }
         }

@@ -28,18 +28,17 @@ namespace BreakingHubAdmin
             
 
             string responseText = string.Empty;
-            using (WebClient client = new WebClient())
-            {
-                // DownloadString throws on a bad URL or a failed request, and this call sits
-                // outside the try below, so that exception reaches the caller.
-                responseText = client.DownloadString(stringUrl);
-            }
             List<Uri> p = new List<Uri>();
             string _Imase = "../../Images/NoImage.jpg";
             var regX = "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>";
-            var mchs = Regex.Matches(responseText, regX, RegexOptions.IgnoreCase | RegexOptions.Singleline);
             try
             {
+                // A bad URL or a failed request ends up in the catch below, so it gives null.
+                using (WebClient client = new WebClient())
+                {
+                    responseText = client.DownloadString(stringUrl);
+                }
+                var mchs = Regex.Matches(responseText, regX, RegexOptions.IgnoreCase | RegexOptions.Singleline);
                 if (mchs.Count > 0)
                 {
                     string val1;
@@ -48,9 +47,10 @@ namespace BreakingHubAdmin
                     {
 
                         val1 = m.Groups[1].Value;
-                        // new Uri throws on a relative src such as "/img/a.jpg"; the catch then
-                        // returns null for the whole page, so later images are not tried.
-                        val = new Uri(val1).ToString().ToLower();
+                        // A relative src such as "/img/a.jpg" is resolved against the page, so it
+                        // can be downloaded; the URL keeps its case, only the checks ignore it.
+                        string imageUrl = new Uri(new Uri(stringUrl), val1).ToString();
+                        val = imageUrl.ToLower();
 
                         // Lowercasing first makes every check case-insensitive. A match needs a
                         // listed folder, no "/ads/", ".jpg" or ".jpeg" with no ".png" or ".gif",
@@ -61,7 +61,7 @@ namespace BreakingHubAdmin
                         if (isValidProductImage)
                         {
                             // The first matching image in page order is returned.
-                            return val;
+                            return imageUrl;
                         }
                     }
                 }
