@@ -158,9 +158,9 @@ namespace MongoStandIn
                         return Update(command);
                     case "delete":
                         int deleted = 0;
+                        List<BsonDocument> documents = Collection(command);
                         foreach (BsonDocument delete in command["deletes"].AsBsonArray)
                         {
-                            List<BsonDocument> documents = Collection(command);
                             var matching = documents.Where(d => Matches(d, delete["q"].AsBsonDocument)).ToList();
                             if (delete.GetValue("limit", 0).ToInt32() == 1)
                                 matching = matching.Take(1).ToList();
