@@ -129,7 +129,7 @@ namespace BreakingHubAdmin.Tests
 
             GetFeedsImageService.GetFeedImage();
 
-            Assert.Equal(new[] { "Storm-again.jpg", null }, Posts().Select(p => p.ImageURL1));
+            Assert.Equal(new[] { "Storm-again.jpg", "old.jpg" }, Posts().Select(p => p.ImageURL1));
             Assert.Equal("a stand-in photo\n", File.ReadAllText(FeedImage("Storm-again.jpg")));
         }
 

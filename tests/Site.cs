@@ -1,8 +1,10 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Collections.Specialized;
 using System.Configuration;
 using System.IO;
+using System.Security.Principal;
 using System.Web;
 using System.Web.Mvc;
 using System.Web.Routing;
@@ -46,6 +48,7 @@ namespace BreakingHubAdmin.Tests
     {
         private readonly FakeRequest request;
         private readonly FakeServer server = new FakeServer();
+        private readonly FakeResponse response = new FakeResponse();
         private readonly IDictionary items = new Hashtable();
 
         public FakeContext(string path, params FakeFile[] files)
@@ -54,6 +57,8 @@ namespace BreakingHubAdmin.Tests
         }
 
         public override HttpRequestBase Request { get { return request; } }
+        public override HttpResponseBase Response { get { return response; } }
+        public override IPrincipal User { get; set; }
         public override HttpServerUtilityBase Server { get { return server; } }
         public override IDictionary Items { get { return items; } }
     }
@@ -72,6 +77,23 @@ namespace BreakingHubAdmin.Tests
         public override string AppRelativeCurrentExecutionFilePath { get { return path; } }
         public override string PathInfo { get { return ""; } }
         public override HttpFileCollectionBase Files { get { return files; } }
+        public string Method = "GET";
+        public override string HttpMethod { get { return Method; } }
+        public override NameValueCollection Headers { get { return new NameValueCollection(); } }
+        public override NameValueCollection Form { get { return new NameValueCollection(); } }
+        public override NameValueCollection QueryString { get { return new NameValueCollection(); } }
+    }
+
+    /// <summary>A response whose cache policy takes what an authorization filter sets.</summary>
+    public class FakeResponse : HttpResponseBase
+    {
+        private class CachePolicy : HttpCachePolicyBase
+        {
+            public override void SetProxyMaxAge(TimeSpan delta) { }
+            public override void AddValidationCallback(HttpCacheValidateHandler handler, object data) { }
+        }
+
+        public override HttpCachePolicyBase Cache { get { return new CachePolicy(); } }
     }
 
     public class FakeFiles : HttpFileCollectionBase

@@ -80,6 +80,10 @@ namespace BreakingHubAdmin.Tests
             Site.Clear("FeedPost", "Source", "Category");
             new RepositoryBaseMongo("Source").InsertOrUpdate(new Source { SourceId = 2, ShortDescription = "Wire" });
             var admin = Site.Controller<SuperAdminController>(new FakeFile("front.jpg", "front"), new FakeFile("", ""));
+            var script = Site.Controller<SuperAdminController>(new FakeFile("front.jpg", "front"), new FakeFile("shell.aspx", "<%= 6 * 7 %>"));
+            Assert.Equal(400, ((HttpStatusCodeResult)script.FeedPostAdd(new FeedPost { Title = "Script" })).StatusCode);
+            Assert.False(File.Exists(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "FeedPost", "shell.aspx")));
+            Assert.Empty(List<FeedPost>(admin.FeedPost()));
 
             Assert.Equal(new[] { "None", "Wire" }, ((FeedPost)((ViewResult)admin.FeedPostAdd()).Model).SourceList.Select(i => i.Text));
             admin.FeedPostAdd(new FeedPost { Title = "It's here", SourceId = 2, PublishDate = "Mon, 14 Dec 2026" });
@@ -166,6 +170,16 @@ namespace BreakingHubAdmin.Tests
                 .Single(m => m.Name == name && m.GetParameters().Length == (argument == null ? 0 : 1) && (argument == null || m.GetParameters()[0].ParameterType == argument.GetType()))
                 .Invoke(controller, argument == null ? new object[0] : new[] { argument });
             Func<List<string>> texts = () => ((IEnumerable)((ViewResult)call(list, null)).Model).Cast<object>().Select(i => (string)text.GetValue(i)).ToList();
+
+            // A form that fails validation comes back with what was typed in, and nothing is saved;
+            // these four adds save without looking at validation.
+            if (!new[] { "OccupationAdd", "EmailTemplateAdd", "JobCategoryAdd", "JobFunctionAdd" }.Contains(add))
+            {
+                var refused = Activator.CreateInstance(type);
+                controller.ModelState.AddModelError(text.Name, "The value is not valid.");
+                Assert.Same(refused, ((ViewResult)call(add, refused)).Model);
+                controller.ModelState.Clear();
+            }
 
             foreach (var value in new[] { "first", "second" })
             {

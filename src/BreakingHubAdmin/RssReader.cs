@@ -17,8 +17,11 @@ namespace BreakingHubAdmin
             {
                 var loanNode = XNamespace.Get("http://search.yahoo.com/mrss/");
 
-                var wc = new WebClient();
-                var rssData = wc.DownloadString(feedUrl);
+                string rssData;
+                using (var wc = new WebClient())
+                {
+                    rssData = wc.DownloadString(feedUrl);
+                }
                 // DTDs are parsed, but with a null resolver no external entities or DTD files are
                 // fetched.
                 var settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Parse, XmlResolver = null };
@@ -41,8 +44,9 @@ namespace BreakingHubAdmin
             }
             catch (Exception ex)
             {
-                // Any failure, whether network or parsing, yields null rather than an empty list,
-                // so callers must check for null.
+                // Any failure, whether network or parsing, is traced and yields null rather than an
+                // empty list, so callers must check for null.
+                System.Diagnostics.Trace.TraceError("Feed {0} could not be read: {1}", feedUrl, ex);
                 return null;
             }
         }

@@ -206,8 +206,10 @@ namespace BreakingHubAdmin
             try
             {
                 //Download and delay 
-                WebClient webClient = new WebClient();
-                webClient.DownloadFile(imageUrl, saveurl);
+                using (WebClient webClient = new WebClient())
+                {
+                    webClient.DownloadFile(imageUrl, saveurl);
+                }
                 // After a successful download the thread always blocks for one second, and that
                 // delay is part of every call that returns true.
                 System.Threading.Thread.Sleep(1000);

@@ -9,6 +9,7 @@ using DataMongo;
 
 namespace BreakingHubAdmin.Controllers
 {
+    [Authorize]
     public class PersonalDetailsController : Controller
     {
         //
@@ -57,7 +58,7 @@ namespace BreakingHubAdmin.Controllers
             }
             else
             {
-                return null;
+                return View(sooo);
             }
 
         }
@@ -153,7 +154,7 @@ namespace BreakingHubAdmin.Controllers
             }
             else
             {
-                return null;
+                return View(tv);
             }
 
         }
@@ -255,7 +256,7 @@ namespace BreakingHubAdmin.Controllers
             }
             else
             {
-                return null;
+                return View(ls);
             }
 
         }
@@ -350,7 +351,7 @@ namespace BreakingHubAdmin.Controllers
             }
             else
             {
-                return null;
+                return View(soci);
             }
 
         }
@@ -450,7 +451,7 @@ namespace BreakingHubAdmin.Controllers
             }
             else
             {
-                return null;
+                return View(lang);
             }
 
         }

@@ -9,12 +9,19 @@ using DataMongo;
 using BreakingHubAdmin.Services;
 using System.IO;
 using WebMatrix.WebData;
+using System.Configuration;
 #endregion
 namespace BreakingHubAdmin.Controllers
 {
+    // Every action asks for a logged-on super admin, but for Index, which sends a visitor to the
+    // login page itself, and the login page.
+    [Authorize]
     public partial class SuperAdminController : Controller
     {
+        // images are the only files that FeedPostAdd saves in the public Images folder
+        private static readonly string[] ImageExtensions = { ".jpg", ".jpeg", ".png", ".gif", ".bmp", ".webp" };
 
+        [AllowAnonymous]
         public ActionResult Index()
         {
             // for index, we need to check where user is authenticated.
@@ -32,6 +39,7 @@ namespace BreakingHubAdmin.Controllers
 
 
         // when user get super admin login page.
+        [AllowAnonymous]
         public ActionResult LogOnSuperAdmin()
         {
             return View();
@@ -40,13 +48,15 @@ namespace BreakingHubAdmin.Controllers
         //when user enter username and password
         // (the password has angle brackets, which request validation would refuse)
         [HttpPost]
+        [AllowAnonymous]
         [ValidateInput(false)]
         public ActionResult LogOnSuperAdmin(string Username, string Password)
         {
 
             if (Username != "" && Password != "")
             {
-                if (Username == "admin" && Password == "<SUPER_ADMIN_PASSWORD>")
+                // the super admin's user name and password are the appSettings SuperAdminUsername and SuperAdminPassword
+                if (Username == ConfigurationManager.AppSettings["SuperAdminUsername"] && Password == ConfigurationManager.AppSettings["SuperAdminPassword"])
                 {
                     WebSecurity.Login(Username, Password, true);
 
@@ -126,7 +136,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(category);
                 return RedirectToAction("Category");
             }
-            return null;
+            return View(category);
         }
 
         /// <summary>
@@ -242,7 +252,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(source);
                 return RedirectToAction("Source");
             }
-            return null;
+            return View(source);
         }
 
 
@@ -374,7 +384,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(sourceDetail);
                 return RedirectToAction("SourceDetail", new { sourceid = sourceDetail.SourceId });
             }
-            return null;
+            return View(sourceDetail);
         }
 
 
@@ -496,6 +506,11 @@ namespace BreakingHubAdmin.Controllers
         {
             HttpPostedFileBase image1 = Request.Files[0];
             HttpPostedFileBase image2 = Request.Files[1];
+            foreach (HttpPostedFileBase image in new[] { image1, image2 })
+            {
+                if (image != null && image.ContentLength > 0 && !ImageExtensions.Contains(Path.GetExtension(image.FileName).ToLowerInvariant()))
+                    return new HttpStatusCodeResult(400, "Only image files can be uploaded.");
+            }
 
             RepositoryBaseMongo repo = new RepositoryBaseMongo("FeedPost");
             //image 1 saved 
@@ -690,7 +705,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(Industries);
                 return RedirectToAction("Industries");
             }
-            return null;
+            return View(Industries);
         }
 
         /// <summary>
@@ -807,7 +822,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(country);
                 return RedirectToAction("Country");
             }
-            return null;
+            return View(country);
         }
 
 
@@ -913,7 +928,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(state);
                 return RedirectToAction("State");
             }
-            return null;
+            return View(state);
         }
         public ActionResult StateEdit(int id)
         {
@@ -1206,7 +1221,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(tag);
                 return RedirectToAction("Tags");
             }
-            return null;
+            return View(tag);
         }
 
         public ActionResult EditTags(int id)
@@ -1299,7 +1314,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(model);
                 return RedirectToAction("ProductServiceCategory");
             }
-            return null;
+            return View(model);
         }
 
         /// <summary>
@@ -1398,7 +1413,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(eth);
                 return RedirectToAction("Ethnicity");
             }
-            return null;
+            return View(eth);
         }
 
         public ActionResult EthnicityEdit(int id)
@@ -1476,7 +1491,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(body);
                 return RedirectToAction("BodyType");
             }
-            return null;
+            return View(body);
         }
 
         public ActionResult BodyTypeEdit(int id)
@@ -1554,7 +1569,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(eye);
                 return RedirectToAction("EyeColor");
             }
-            return null;
+            return View(eye);
         }
 
         public ActionResult EyeColorEdit(int id)
@@ -1632,7 +1647,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(per);
                 return RedirectToAction("Religion");
             }
-            return null;
+            return View(per);
         }
 
         public ActionResult ReligionEdit(int id)
@@ -1711,7 +1726,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(smk);
                 return RedirectToAction("SmokingHabits");
             }
-            return null;
+            return View("SmokingHabitsAdd", smk);
         }
 
         public ActionResult SmokingHabitsEdit(int id)
@@ -1788,7 +1803,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(clw);
                 return RedirectToAction("CurrentlyLivingWith");
             }
-            return null;
+            return View(clw);
         }
         public ActionResult CurrentlyLivingWithEdit(int id)
         {
@@ -1864,7 +1879,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(drnk);
                 return RedirectToAction("DrinkingHabits");
             }
-            return null;
+            return View(drnk);
         }
         public ActionResult DrinkingHabitsEdit(int id)
         {
@@ -2101,7 +2116,7 @@ namespace BreakingHubAdmin.Controllers
                 repo.InsertOrUpdate(per);
                 return RedirectToAction("Personality");
             }
-            return null;
+            return View(per);
         }
 
         public ActionResult PersonalityEdit(int id)

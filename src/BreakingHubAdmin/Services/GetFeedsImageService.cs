@@ -24,8 +24,8 @@ namespace BreakingHubAdmin.Services
             var feedPostList = feedPostMongoObject.GetAll<FeedPost>();
 
 
-            // Newest posts by id are handled first; every post is refetched and saved again, even
-            // ones that already have an image.
+            // Newest posts by id are handled first; every post is refetched, even ones that already
+            // have an image, and saved again when a new image was downloaded.
             foreach (var fp in feedPostList.OrderByDescending(x=>x.FeedPostId))
             {
                 string imageurl = UtilityService.GetImageUrlFromSite(fp.SourceLink);
@@ -48,13 +48,13 @@ namespace BreakingHubAdmin.Services
                     }
                     else
                     {
-                        // A failed download clears any image name the post already had.
-                        fp.ImageURL1 = null;
+                        // A failed download keeps the image name the post already had.
+                        continue;
                     }
                 }
                 else
                 {
-                    fp.ImageURL1 = null;
+                    continue;
                 }
                 feedPostMongoObject.InsertOrUpdate<FeedPost>(fp);
             }
