@@ -85,7 +85,7 @@ namespace BreakingHubAdmin.Tests
     {
         public void Run()
         {
-            HttpContext.Current = new HttpContext(new System.Web.Hosting.SimpleWorkerRequest("", "", new StringWriter()));
+            HttpContext.Current = new HttpContext(new HttpRequest("", "http://127.0.0.1/", ""), new HttpResponse(new StringWriter()));
             var admin = new SuperAdminController();
             Assert.Equal("LogOnSuperAdmin", ((RedirectToRouteResult)admin.Index()).RouteValues["action"]);
 
