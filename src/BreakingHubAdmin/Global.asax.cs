@@ -13,34 +13,34 @@ namespace BreakingHubAdmin
     {
         public static void ConfigureQuartzJobs()
         {
-            ISchedulerFactory SchedulerManager = new StdSchedulerFactory();
-            IScheduler scheduler = SchedulerManager.GetScheduler().Result;
+            ISchedulerFactory schedulerFactory = new StdSchedulerFactory();
+            IScheduler scheduler = schedulerFactory.GetScheduler().Result;
             scheduler.Start();
 
             // GetFeedsService
-            JobDetailImpl jobdetailSendRewardSMS = new JobDetailImpl("GetFeedsService", typeof(GetFeedsService));
+            JobDetailImpl feedJobDetail = new JobDetailImpl("GetFeedsService", typeof(GetFeedsService));
             // Repeat count -1 makes the trigger repeat without end, first firing at startup and
             // then every hour; the image job below uses a 24-hour interval.
-            SimpleTriggerImpl triggerSendRewardSMS = new SimpleTriggerImpl("triggerGetFeedsService",
+            SimpleTriggerImpl feedJobTrigger = new SimpleTriggerImpl("triggerGetFeedsService",
                     null, DateTime.UtcNow, null,
                     -1, new TimeSpan(1, 0, 0));
-            triggerSendRewardSMS.JobName = jobdetailSendRewardSMS.Name;
-            triggerSendRewardSMS.Priority = 10;
+            feedJobTrigger.JobName = feedJobDetail.Name;
+            feedJobTrigger.Priority = 10;
             // Both jobs are added with the same priority of 10, so when both are due at once the
             // priority gives neither job precedence.
-            scheduler.ScheduleJob(jobdetailSendRewardSMS,
-                triggerSendRewardSMS);
+            scheduler.ScheduleJob(feedJobDetail,
+                feedJobTrigger);
 
 
             // GetFeedImageService
-            JobDetailImpl jobdetailSendRewardSMSM = new JobDetailImpl("GetFeedsImageService", typeof(GetFeedsImageService));
-            SimpleTriggerImpl triggerSendRewardSMSM = new SimpleTriggerImpl("triggerGetFeedsImageService",
+            JobDetailImpl imageJobDetail = new JobDetailImpl("GetFeedsImageService", typeof(GetFeedsImageService));
+            SimpleTriggerImpl imageJobTrigger = new SimpleTriggerImpl("triggerGetFeedsImageService",
                     null, DateTime.UtcNow, null,
                     -1, new TimeSpan(24, 0, 0));
-            triggerSendRewardSMSM.JobName = jobdetailSendRewardSMSM.Name;
-            triggerSendRewardSMSM.Priority = 10;
-            scheduler.ScheduleJob(jobdetailSendRewardSMSM,
-                triggerSendRewardSMSM);
+            imageJobTrigger.JobName = imageJobDetail.Name;
+            imageJobTrigger.Priority = 10;
+            scheduler.ScheduleJob(imageJobDetail,
+                imageJobTrigger);
         }
         protected void Application_Start()
         {

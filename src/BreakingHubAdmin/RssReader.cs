@@ -15,7 +15,7 @@ namespace BreakingHubAdmin
         {
             try
             {
-                var loanNode = XNamespace.Get("http://search.yahoo.com/mrss/");
+                var mediaNamespace = XNamespace.Get("http://search.yahoo.com/mrss/");
 
                 string rssData;
                 using (var wc = new WebClient())
@@ -38,7 +38,7 @@ namespace BreakingHubAdmin
                                 Link = (string)story.Element("link"),
                                 Description = (string)story.Element("description"),
                                 PublishDate = (string)story.Element("pubDate"),
-                                ImageUrl = (string)story.Element(loanNode + "thumbnail")?.Attribute("url")
+                                ImageUrl = (string)story.Element(mediaNamespace + "thumbnail")?.Attribute("url")
                             }).Take(20).ToList();
                 return data.ToList();
             }
