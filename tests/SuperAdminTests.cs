@@ -31,7 +31,7 @@ namespace BreakingHubAdmin.Tests
             Assert.Equal(5, added.CategoryId);
             Assert.True(added.IsActive);
             new RepositoryBaseMongo("FeedPost").InsertOrUpdate(new FeedPost { FeedPostId = 1, CategoryId = 5, Title = "One" });
-            Assert.Equal(1, UtilityService.GeTagFeedsCount(5));
+            Assert.Equal(1, UtilityService.GetCategoryFeedCount(5));
             Assert.Equal("world", UtilityService.GetTagbyCategory(5));
 
             var edited = (Category)((ViewResult)admin.CategoryEdit(5)).Model;
@@ -93,7 +93,7 @@ namespace BreakingHubAdmin.Tests
             Assert.Null(post.ImageURL2);
             Assert.Equal("front", File.ReadAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Images", "FeedPost", "front.jpg")));
             Assert.Equal("javascript:popup_share('http://www.facebook.com/sharer.php?u=http%3A%2F%2F127.0.0.1%3A8080%2FFeed%2F1%2FIt%2560s%2520here&t=Share',800,320)", UtilityService.GetFacebookShareLink(1));
-            Assert.Equal("javascript:popup_share('http://twitter.com/home?status=http%3A%2F%2F127.0.0.1%3A8080%2FFeed%2F1%2FIt%2560s%2520here',800,320)", UtilityService.GettwitterShareLink(1));
+            Assert.Equal("javascript:popup_share('http://twitter.com/home?status=http%3A%2F%2F127.0.0.1%3A8080%2FFeed%2F1%2FIt%2560s%2520here',800,320)", UtilityService.GetTwitterShareLink(1));
 
             post.Title = "Now here";
             admin.FeedPostEdit(post);

@@ -28,9 +28,7 @@ namespace BreakingHubAdmin
             
 
             string responseText = string.Empty;
-            List<Uri> p = new List<Uri>();
-            string _Imase = "../../Images/NoImage.jpg";
-            var regX = "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>";
+            var imageTagPattern = "<img[^>]*?src\\s*=\\s*[\"']?([^'\" >]+?)[ '\"][^>]*?>";
             try
             {
                 // A bad URL or a failed request ends up in the catch below, so it gives null.
@@ -38,25 +36,25 @@ namespace BreakingHubAdmin
                 {
                     responseText = client.DownloadString(stringUrl);
                 }
-                var mchs = Regex.Matches(responseText, regX, RegexOptions.IgnoreCase | RegexOptions.Singleline);
-                if (mchs.Count > 0)
+                var matches = Regex.Matches(responseText, imageTagPattern, RegexOptions.IgnoreCase | RegexOptions.Singleline);
+                if (matches.Count > 0)
                 {
-                    string val1;
-                    string val;
-                    foreach (Match m in mchs)
+                    string src;
+                    string lowerUrl;
+                    foreach (Match m in matches)
                     {
 
-                        val1 = m.Groups[1].Value;
+                        src = m.Groups[1].Value;
                         // A relative src such as "/img/a.jpg" is resolved against the page, so it
                         // can be downloaded; the URL keeps its case, only the checks ignore it.
-                        string imageUrl = new Uri(new Uri(stringUrl), val1).ToString();
-                        val = imageUrl.ToLower();
+                        string imageUrl = new Uri(new Uri(stringUrl), src).ToString();
+                        lowerUrl = imageUrl.ToLower();
 
                         // Lowercasing first makes every check case-insensitive. A match needs a
                         // listed folder, no "/ads/", ".jpg" or ".jpeg" with no ".png" or ".gif",
                         // and "height" and "width" somewhere in the URL.
-                        bool isValidProductImage = (val.Contains("/media/") || val.Contains("/assets/img/") || val.Contains("/assets/images/") || val.Contains("/assets/") || val.Contains("/images/article/") || val.Contains("/images/") || val.Contains("/files/")) && !val.Contains("/ads/")  &&
-                          (!val.Contains(".png") && (val.Contains(".jpg") || val.Contains(".jpeg")) && !val.Contains(".gif") && val.Contains("height")) && val.Contains("width");
+                        bool isValidProductImage = (lowerUrl.Contains("/media/") || lowerUrl.Contains("/assets/img/") || lowerUrl.Contains("/assets/images/") || lowerUrl.Contains("/assets/") || lowerUrl.Contains("/images/article/") || lowerUrl.Contains("/images/") || lowerUrl.Contains("/files/")) && !lowerUrl.Contains("/ads/")  &&
+                          (!lowerUrl.Contains(".png") && (lowerUrl.Contains(".jpg") || lowerUrl.Contains(".jpeg")) && !lowerUrl.Contains(".gif") && lowerUrl.Contains("height")) && lowerUrl.Contains("width");
 
                         if (isValidProductImage)
                         {
@@ -85,11 +83,11 @@ namespace BreakingHubAdmin
         public static string GetFacebookShareLink(int feedpostId)
         {
             RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
-            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
+            List<DataMongo.Entities.FeedPost> feedPosts = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
             DataMongo.Entities.FeedPost feedPost = new DataMongo.Entities.FeedPost();
             // With no post for the id, a new FeedPost is used instead. Its Title is then used in
             // the URL, so the method depends on Title having a value.
-            if (a.Count > 0) { feedPost = a[0]; }
+            if (feedPosts.Count > 0) { feedPost = feedPosts[0]; }
             // Apostrophes become backticks before escaping because the URL ends up inside a
             // single-quoted JavaScript string. It is escaped again in the next line because it is
             // passed as a query value.
@@ -98,12 +96,12 @@ namespace BreakingHubAdmin
             return urlName;
         }
 
-        public static string GettwitterShareLink(int feedpostId)
+        public static string GetTwitterShareLink(int feedpostId)
         {
             RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
-            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
+            List<DataMongo.Entities.FeedPost> feedPosts = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.FeedPostId == feedpostId).ToList();
             DataMongo.Entities.FeedPost feedPost = new DataMongo.Entities.FeedPost();
-            if (a.Count > 0) { feedPost = a[0]; }
+            if (feedPosts.Count > 0) { feedPost = feedPosts[0]; }
             string shareUrl = ConfigurationManager.AppSettings["ShareLinkUrl"].ToString() + "/Feed/" + feedPost.FeedPostId + "/" + Uri.EscapeDataString(feedPost.Title.Replace("'", "`"));
             string urlName = "javascript:popup_share('http://twitter.com/home?status=" + Uri.EscapeDataString(shareUrl) + "',800,320)";
             return urlName;
@@ -119,21 +117,21 @@ namespace BreakingHubAdmin
         /// </summary>
         public static string GetSourceNameById(int id)
         {
-            RepositoryBaseMongo source = new RepositoryBaseMongo("Source");
-            List<DataMongo.Entities.Source> a = source.GetAll<DataMongo.Entities.Source>().Where(f => f.SourceId == id).ToList();
-            DataMongo.Entities.Source source2 = new DataMongo.Entities.Source();
-            if (a.Count > 0) { source2 = a[0]; }
-            return source2.ShortDescription;
+            RepositoryBaseMongo repo = new RepositoryBaseMongo("Source");
+            List<DataMongo.Entities.Source> sources = repo.GetAll<DataMongo.Entities.Source>().Where(f => f.SourceId == id).ToList();
+            DataMongo.Entities.Source source = new DataMongo.Entities.Source();
+            if (sources.Count > 0) { source = sources[0]; }
+            return source.ShortDescription;
         }
 
 
         public static string GetCategoryNameById(int id)
         {
-            RepositoryBaseMongo source = new RepositoryBaseMongo("Category");
-            List<DataMongo.Entities.Category> a = source.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == id).ToList();
-            DataMongo.Entities.Category source2 = new DataMongo.Entities.Category();
-            if (a.Count > 0) { source2 = a[0]; }
-            return source2.ShortDescription;
+            RepositoryBaseMongo repo = new RepositoryBaseMongo("Category");
+            List<DataMongo.Entities.Category> categories = repo.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == id).ToList();
+            DataMongo.Entities.Category category = new DataMongo.Entities.Category();
+            if (categories.Count > 0) { category = categories[0]; }
+            return category.ShortDescription;
         }
 
         #endregion
@@ -171,18 +169,18 @@ namespace BreakingHubAdmin
         public static int GetSourceFeedCount(int sourceId)
         {
             RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
-            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.SourceId == sourceId).ToList();
-            return a.Count();
+            List<DataMongo.Entities.FeedPost> feedPosts = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.SourceId == sourceId).ToList();
+            return feedPosts.Count;
         }
         #endregion count 
 
         #region  Count Feed
 
-        public static int GeTagFeedsCount(int categoryId)
+        public static int GetCategoryFeedCount(int categoryId)
         {
             RepositoryBaseMongo feedpost = new RepositoryBaseMongo("FeedPost");
-            List<DataMongo.Entities.FeedPost> a = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.CategoryId == categoryId).ToList();
-            return a.Count();
+            List<DataMongo.Entities.FeedPost> feedPosts = feedpost.GetAll<DataMongo.Entities.FeedPost>().Where(f => f.CategoryId == categoryId).ToList();
+            return feedPosts.Count;
         }
         #endregion count
 
@@ -190,11 +188,11 @@ namespace BreakingHubAdmin
 
         public static string GetTagbyCategory(int categoryId)
         {
-            RepositoryBaseMongo source = new RepositoryBaseMongo("Category");
-            List<DataMongo.Entities.Category> a = source.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == categoryId).ToList();
-            DataMongo.Entities.Category source2 = new DataMongo.Entities.Category();
-            if (a.Count > 0) { source2 = a[0]; }
-            return source2.Tag;
+            RepositoryBaseMongo repo = new RepositoryBaseMongo("Category");
+            List<DataMongo.Entities.Category> categories = repo.GetAll<DataMongo.Entities.Category>().Where(f => f.CategoryId == categoryId).ToList();
+            DataMongo.Entities.Category category = new DataMongo.Entities.Category();
+            if (categories.Count > 0) { category = categories[0]; }
+            return category.Tag;
         }
 
         #endregion
