@@ -22,7 +22,7 @@ namespace BreakingHubAdmin.Services
             RepositoryBaseMongo sourceMongoObject = new RepositoryBaseMongo("SourceDetail");
             var Sources = sourceMongoObject.GetAll<SourceDetail>();
 
-            RepositoryBaseMongo SourceMongoObject = new RepositoryBaseMongo("FeedPost");
+            RepositoryBaseMongo existingPostsMongoObject = new RepositoryBaseMongo("FeedPost");
 
             foreach (var source in Sources)
             {
@@ -30,8 +30,8 @@ namespace BreakingHubAdmin.Services
 
                 // Both lists are reloaded for every source, so posts saved for an earlier source
                 // in this run count as known.
-                var data = SourceMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
-                var title = SourceMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
+                var links = existingPostsMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
+                var titles = existingPostsMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
 
 
                 var rss = RssReader.GetRssFeed(source.FeedURL);
@@ -40,7 +40,7 @@ namespace BreakingHubAdmin.Services
                 {
                     // An item is skipped when either its link or its title already exists, so a
                     // new article that reuses a known title is never added.
-                    foreach (var item in rss.Where(x => !data.Contains(x.Link) && !title.Contains(x.Title)))
+                    foreach (var item in rss.Where(x => !links.Contains(x.Link) && !titles.Contains(x.Title)))
                     {
                         RepositoryBaseMongo feedPostMongoObject = new RepositoryBaseMongo("FeedPost");
                         FeedPost fp = new FeedPost()
@@ -110,12 +110,12 @@ namespace BreakingHubAdmin.Services
 
             if (source != null)
             {
-                var data = feedPostMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
-                var title = feedPostMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
+                var links = feedPostMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
+                var titles = feedPostMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
                 var rss = RssReader.GetRssFeed(source.FeedURL);
                 if (rss != null)
                 {
-                    foreach (var item in rss.Where(x => !data.Contains(x.Link) && !title.Contains(x.Title)))
+                    foreach (var item in rss.Where(x => !links.Contains(x.Link) && !titles.Contains(x.Title)))
                     {
                         RepositoryBaseMongo feedPostMongoObj = new RepositoryBaseMongo("FeedPost");
                         FeedPost fp = new FeedPost()
@@ -179,22 +179,22 @@ namespace BreakingHubAdmin.Services
             RepositoryBaseMongo sourceMongoObject = new RepositoryBaseMongo("SourceDetail");
             var Sources = sourceMongoObject.GetAll<SourceDetail>().Where(f => f.SourceId == id).ToList();
 
-            RepositoryBaseMongo SourceMongoObject = new RepositoryBaseMongo("FeedPost");
+            RepositoryBaseMongo existingPostsMongoObject = new RepositoryBaseMongo("FeedPost");
 
             foreach (var source in Sources)
             {
 
                 // Reloaded per source so items added from an earlier matching source are treated
                 // as known.
-                var data = SourceMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
-                var title = SourceMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
+                var links = existingPostsMongoObject.GetAll<FeedPost>().Select(x => x.SourceLink).ToList();
+                var titles = existingPostsMongoObject.GetAll<FeedPost>().Select(x => x.Title).ToList();
 
 
                 var rss = RssReader.GetRssFeed(source.FeedURL);
 
                 if (rss != null)
                 {
-                    foreach (var item in rss.Where(x => !data.Contains(x.Link) && !title.Contains(x.Title)))
+                    foreach (var item in rss.Where(x => !links.Contains(x.Link) && !titles.Contains(x.Title)))
                     {
                         RepositoryBaseMongo feedPostMongoObject = new RepositoryBaseMongo("FeedPost");
                         FeedPost fp = new FeedPost()
@@ -259,9 +259,9 @@ namespace BreakingHubAdmin.Services
 
             RepositoryBaseMongo feedPostMongoObject = new RepositoryBaseMongo("FeedPost");
             var feedPostList = feedPostMongoObject.GetAll<FeedPost>();
-            foreach (var tt in feedPostList)
+            foreach (var feedPost in feedPostList)
             {
-                string imageurl = UtilityService.GetImageUrlFromSite(tt.SourceLink);
+                string imageurl = UtilityService.GetImageUrlFromSite(feedPost.SourceLink);
                 if (imageurl != null)
                 {
                     string FeedImages1 = AppDomain.CurrentDomain.BaseDirectory + "Content\\FeedImages\\";
