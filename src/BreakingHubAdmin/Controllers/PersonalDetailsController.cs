@@ -23,14 +23,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult SexualOrientation()
         {
             var rp = new RepositoryBaseMongo("SexualOrientation");
-            var suposts = rp.GetAll<SexualOrientation>();
-            return View(suposts);
+            var sexualOrientations = rp.GetAll<SexualOrientation>();
+            return View(sexualOrientations);
 
         }
 
         public ActionResult AddSO()
         {
-            var rp = new RepositoryBaseMongo("SexualOrientation");
             SexualOrientation so = new SexualOrientation();
 
             return View(so);
@@ -38,27 +37,27 @@ namespace BreakingHubAdmin.Controllers
 
 
         [HttpPost]
-        public ActionResult AddSO(SexualOrientation sooo)
+        public ActionResult AddSO(SexualOrientation so)
         {
             if (ModelState.IsValid)
             {
 
                 var rp = new RepositoryBaseMongo("SexualOrientation");
                 int nextkey = 0;
-                List<SexualOrientation> parser = rp.GetAll<SexualOrientation>().ToList<SexualOrientation>();
-                if (parser.Any())
-                    nextkey = parser.Max(x => x.SOId);
+                List<SexualOrientation> sexualOrientations = rp.GetAll<SexualOrientation>().ToList();
+                if (sexualOrientations.Any())
+                    nextkey = sexualOrientations.Max(x => x.SOId);
                 nextkey++;
-                sooo.SOId = nextkey;
-                sooo.IsActive = true;
+                so.SOId = nextkey;
+                so.IsActive = true;
 
-                rp.InsertOrUpdate<SexualOrientation>(sooo);
+                rp.InsertOrUpdate<SexualOrientation>(so);
 
                 return RedirectToAction("SexualOrientation");
             }
             else
             {
-                return View(sooo);
+                return View(so);
             }
 
         }
@@ -70,14 +69,14 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SexualOrientation");
 
 
-            List<SexualOrientation> suposts = rp.GetAll<SexualOrientation>().Where(f => f.SOId == id).ToList();
+            List<SexualOrientation> sexualOrientations = rp.GetAll<SexualOrientation>().Where(f => f.SOId == id).ToList();
 
-            SexualOrientation checky = new SexualOrientation();
-            if (suposts.Count > 0)
-                checky = suposts[0];
+            SexualOrientation sexualOrientation = new SexualOrientation();
+            if (sexualOrientations.Count > 0)
+                sexualOrientation = sexualOrientations[0];
 
 
-            return View(checky);
+            return View(sexualOrientation);
         }
 
         [HttpPost]
@@ -87,12 +86,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SexualOrientation");
 
 
-            List<SexualOrientation> suposts = rp.GetAll<SexualOrientation>().Where(f => f.SOId == so.SOId).ToList();
+            List<SexualOrientation> sexualOrientations = rp.GetAll<SexualOrientation>().Where(f => f.SOId == so.SOId).ToList();
 
-            SexualOrientation checky = new SexualOrientation();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            so._id = checky._id;
+            SexualOrientation existing = new SexualOrientation();
+            if (sexualOrientations.Count > 0)
+                existing = sexualOrientations[0];
+            so._id = existing._id;
 
             rp.InsertOrUpdate<SexualOrientation>(so);
 
@@ -107,12 +106,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SexualOrientation");
 
 
-            List<SexualOrientation> suposts = rp.GetAll<SexualOrientation>().Where(f => f.SOId == id).ToList();
+            List<SexualOrientation> sexualOrientations = rp.GetAll<SexualOrientation>().Where(f => f.SOId == id).ToList();
 
-            SexualOrientation check = new SexualOrientation();
-            if (suposts.Count > 0)
-                check = suposts[0];
-            rp.Delete<Source>(check._id);
+            SexualOrientation sexualOrientation = new SexualOrientation();
+            if (sexualOrientations.Count > 0)
+                sexualOrientation = sexualOrientations[0];
+            rp.Delete<SexualOrientation>(sexualOrientation._id);
             return RedirectToAction("SexualOrientation");
         }
 
@@ -120,14 +119,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult TVHabit()
         {
             var rp = new RepositoryBaseMongo("TVHabit");
-            var suposts = rp.GetAll<TVHabit>();
-            return View(suposts);
+            var tvHabits = rp.GetAll<TVHabit>();
+            return View(tvHabits);
         }
 
 
         public ActionResult AddTVHabit()
         {
-            var rp = new RepositoryBaseMongo("TVHabit");
             TVHabit TV = new TVHabit();
 
             return View(TV);
@@ -141,9 +139,9 @@ namespace BreakingHubAdmin.Controllers
 
                 var rp = new RepositoryBaseMongo("TVHabit");
                 int nextkey = 0;
-                List<TVHabit> parser = rp.GetAll<TVHabit>().ToList<TVHabit>();
-                if (parser.Any())
-                    nextkey = parser.Max(x => x.TVHabitId);
+                List<TVHabit> tvHabits = rp.GetAll<TVHabit>().ToList();
+                if (tvHabits.Any())
+                    nextkey = tvHabits.Max(x => x.TVHabitId);
                 nextkey++;
                 tv.TVHabitId = nextkey;
                 tv.IsActive = true;
@@ -166,12 +164,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("TVHabit");
 
 
-            List<TVHabit> suposts = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == id).ToList();
+            List<TVHabit> tvHabits = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == id).ToList();
 
-            TVHabit checky = new TVHabit();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            return View(checky);
+            TVHabit tvHabit = new TVHabit();
+            if (tvHabits.Count > 0)
+                tvHabit = tvHabits[0];
+            return View(tvHabit);
         }
 
         [HttpPost]
@@ -181,12 +179,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("TVHabit");
 
 
-            List<TVHabit> suposts = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == TV.TVHabitId).ToList();
+            List<TVHabit> tvHabits = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == TV.TVHabitId).ToList();
 
-            TVHabit checky = new TVHabit();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            TV._id = checky._id;
+            TVHabit existing = new TVHabit();
+            if (tvHabits.Count > 0)
+                existing = tvHabits[0];
+            TV._id = existing._id;
 
             rp.InsertOrUpdate<TVHabit>(TV);
 
@@ -201,13 +199,13 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("TVHabit");
 
 
-            List<TVHabit> suposts = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == id).ToList();
+            List<TVHabit> tvHabits = rp.GetAll<TVHabit>().Where(f => f.TVHabitId == id).ToList();
 
-            TVHabit check = new TVHabit();
-            if (suposts.Count > 0)
-                check = suposts[0];
+            TVHabit tvHabit = new TVHabit();
+            if (tvHabits.Count > 0)
+                tvHabit = tvHabits[0];
 
-            rp.Delete<Source>(check._id);
+            rp.Delete<TVHabit>(tvHabit._id);
             return RedirectToAction("TVHabit");
         }
 
@@ -222,14 +220,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult LivingStatus()
         {
             var rp = new RepositoryBaseMongo("LivingStatus");
-            var suposts = rp.GetAll<LivingStatus>();
-            return View(suposts);
+            var livingStatuses = rp.GetAll<LivingStatus>();
+            return View(livingStatuses);
 
         }
 
         public ActionResult AddLivingStatus()
         {
-            var rp = new RepositoryBaseMongo("LivingStatus");
             LivingStatus ls = new LivingStatus();
 
             return View(ls);
@@ -243,9 +240,9 @@ namespace BreakingHubAdmin.Controllers
                 var rp = new RepositoryBaseMongo("LivingStatus");
 
                 int nextkey = 0;
-                List<LivingStatus> parser = rp.GetAll<LivingStatus>().ToList<LivingStatus>();
-                if (parser.Any())
-                    nextkey = parser.Max(x => x.LivingStatusId);
+                List<LivingStatus> livingStatuses = rp.GetAll<LivingStatus>().ToList();
+                if (livingStatuses.Any())
+                    nextkey = livingStatuses.Max(x => x.LivingStatusId);
                 nextkey++;
                 ls.LivingStatusId = nextkey;
                 ls.IsActive = true;
@@ -268,13 +265,13 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("LivingStatus");
 
 
-            List<LivingStatus> suposts = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == id).ToList();
+            List<LivingStatus> livingStatuses = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == id).ToList();
 
-            LivingStatus checky = new LivingStatus();
-            if (suposts.Count > 0)
-                checky = suposts[0];
+            LivingStatus livingStatus = new LivingStatus();
+            if (livingStatuses.Count > 0)
+                livingStatus = livingStatuses[0];
 
-            return View(checky);
+            return View(livingStatus);
         }
 
         [HttpPost]
@@ -284,12 +281,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("LivingStatus");
 
 
-            List<LivingStatus> suposts = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == LS.LivingStatusId).ToList();
+            List<LivingStatus> livingStatuses = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == LS.LivingStatusId).ToList();
 
-            LivingStatus checky = new LivingStatus();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            LS._id = checky._id;
+            LivingStatus existing = new LivingStatus();
+            if (livingStatuses.Count > 0)
+                existing = livingStatuses[0];
+            LS._id = existing._id;
 
             rp.InsertOrUpdate<LivingStatus>(LS);
 
@@ -304,13 +301,13 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("LivingStatus");
 
 
-            List<LivingStatus> suposts = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == id).ToList();
+            List<LivingStatus> livingStatuses = rp.GetAll<LivingStatus>().Where(f => f.LivingStatusId == id).ToList();
 
-            LivingStatus check = new LivingStatus();
-            if (suposts.Count > 0)
-                check = suposts[0];
+            LivingStatus livingStatus = new LivingStatus();
+            if (livingStatuses.Count > 0)
+                livingStatus = livingStatuses[0];
 
-            rp.Delete<Source>(check._id);
+            rp.Delete<LivingStatus>(livingStatus._id);
             return RedirectToAction("LivingStatus");
         }
 
@@ -318,14 +315,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult SocialSetting()
         {
             var rp = new RepositoryBaseMongo("SocialSetting");
-            var suposts = rp.GetAll<SocialSetting>();
-            return View(suposts);
+            var socialSettings = rp.GetAll<SocialSetting>();
+            return View(socialSettings);
 
         }
 
         public ActionResult AddSocialSetting()
         {
-            var rp = new RepositoryBaseMongo("SocialSetting");
             SocialSetting soci = new SocialSetting();
 
             return View(soci);
@@ -339,9 +335,9 @@ namespace BreakingHubAdmin.Controllers
             {
                 var rp = new RepositoryBaseMongo("SocialSetting");
                 int nextkey = 0;
-                List<SocialSetting> parser = rp.GetAll<SocialSetting>().ToList<SocialSetting>();
-                if (parser.Any())
-                    nextkey = parser.Max(x => x.SocialSettingId);
+                List<SocialSetting> socialSettings = rp.GetAll<SocialSetting>().ToList();
+                if (socialSettings.Any())
+                    nextkey = socialSettings.Max(x => x.SocialSettingId);
                 nextkey++;
                 soci.SocialSettingId = nextkey;
                 soci.IsActive = true;
@@ -363,13 +359,13 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SocialSetting");
 
 
-            List<SocialSetting> suposts = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == id).ToList();
+            List<SocialSetting> socialSettings = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == id).ToList();
 
-            SocialSetting checky = new SocialSetting();
-            if (suposts.Count > 0)
-                checky = suposts[0];
+            SocialSetting socialSetting = new SocialSetting();
+            if (socialSettings.Count > 0)
+                socialSetting = socialSettings[0];
 
-            return View(checky);
+            return View(socialSetting);
 
         }
 
@@ -380,12 +376,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SocialSetting");
 
 
-            List<SocialSetting> suposts = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == SS.SocialSettingId).ToList();
+            List<SocialSetting> socialSettings = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == SS.SocialSettingId).ToList();
 
-            SocialSetting checky = new SocialSetting();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            SS._id = checky._id;
+            SocialSetting existing = new SocialSetting();
+            if (socialSettings.Count > 0)
+                existing = socialSettings[0];
+            SS._id = existing._id;
 
             rp.InsertOrUpdate<SocialSetting>(SS);
 
@@ -400,13 +396,13 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("SocialSetting");
 
 
-            List<SocialSetting> suposts = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == id).ToList();
+            List<SocialSetting> socialSettings = rp.GetAll<SocialSetting>().Where(f => f.SocialSettingId == id).ToList();
 
-            SocialSetting check = new SocialSetting();
-            if (suposts.Count > 0)
-                check = suposts[0];
+            SocialSetting socialSetting = new SocialSetting();
+            if (socialSettings.Count > 0)
+                socialSetting = socialSettings[0];
 
-            rp.Delete<Source>(check._id);
+            rp.Delete<SocialSetting>(socialSetting._id);
             return RedirectToAction("SocialSetting");
         }
 
@@ -418,14 +414,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult Language()
         {
             var rp = new RepositoryBaseMongo("Language");
-            var suposts = rp.GetAll<Language>();
-            return View(suposts);
+            var languages = rp.GetAll<Language>();
+            return View(languages);
 
         }
 
         public ActionResult AddLanguage()
         {
-            var rp = new RepositoryBaseMongo("Language");
             Language lang = new Language();
 
             return View(lang);
@@ -439,9 +434,9 @@ namespace BreakingHubAdmin.Controllers
                 var rp = new RepositoryBaseMongo("Language");
 
                 int nextkey = 0;
-                List<Language> parser = rp.GetAll<Language>().ToList<Language>();
-                if (parser.Any())
-                    nextkey = parser.Max(x => x.LanguageId);
+                List<Language> languages = rp.GetAll<Language>().ToList();
+                if (languages.Any())
+                    nextkey = languages.Max(x => x.LanguageId);
                 nextkey++;
                 lang.LanguageId = nextkey;
                 lang.IsActive = true;
@@ -463,12 +458,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("Language");
 
 
-            List<Language> suposts = rp.GetAll<Language>().Where(f => f.LanguageId == id).ToList();
+            List<Language> languages = rp.GetAll<Language>().Where(f => f.LanguageId == id).ToList();
 
-            Language checky = new Language();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            return View(checky);
+            Language language = new Language();
+            if (languages.Count > 0)
+                language = languages[0];
+            return View(language);
 
         }
 
@@ -479,12 +474,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("Language");
 
 
-            List<Language> suposts = rp.GetAll<Language>().Where(f => f.LanguageId == langu.LanguageId).ToList();
+            List<Language> languages = rp.GetAll<Language>().Where(f => f.LanguageId == langu.LanguageId).ToList();
 
-            Language checky = new Language();
-            if (suposts.Count > 0)
-                checky = suposts[0];
-            langu._id = checky._id;
+            Language existing = new Language();
+            if (languages.Count > 0)
+                existing = languages[0];
+            langu._id = existing._id;
 
             rp.InsertOrUpdate<Language>(langu);
 
@@ -499,12 +494,12 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo rp = new RepositoryBaseMongo("Language");
 
 
-            List<Language> suposts = rp.GetAll<Language>().Where(f => f.LanguageId == id).ToList();
+            List<Language> languages = rp.GetAll<Language>().Where(f => f.LanguageId == id).ToList();
 
-            Language check = new Language();
-            if (suposts.Count > 0)
-                check = suposts[0];
-            rp.Delete<Language>(check._id);
+            Language language = new Language();
+            if (languages.Count > 0)
+                language = languages[0];
+            rp.Delete<Language>(language._id);
             return RedirectToAction("Language");
         }
     }
