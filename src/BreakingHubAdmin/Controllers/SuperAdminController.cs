@@ -101,7 +101,6 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Category");
             Category model = new Category();
-            model.CategoryList = new List<SelectListItem>();
             var _categoryList = repo.GetAll<Category>();
             model.CategoryList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
             model.CategoryList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
@@ -220,7 +219,6 @@ namespace BreakingHubAdmin.Controllers
         /// <returns></returns>
         public ActionResult SourceAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Source");
             Source source = new Source();
             return View(source);
         }
@@ -341,7 +339,6 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult SourceDetailAdd(int sourceId)
         {
             SourceDetail model = new SourceDetail();
-            model.CategoryList = new List<SelectListItem>();
             RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Category");
             var _categoryList = categoryRepo.GetAll<Category>();
             model.CategoryList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
@@ -351,7 +348,6 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo sourceRepo = new RepositoryBaseMongo("Source");
             var sourceRepos = sourceRepo.GetAll<Source>();
             var _sourceList = sourceRepos.Where(f => f.SourceId == sourceId).ToList();
-            model.SourceList = new List<SelectListItem>();
             model.SourceList = new SelectList(_sourceList, "SourceId", "ShortDescription").ToList();
 
             ViewBag.SourceId = sourceId;
@@ -402,7 +398,6 @@ namespace BreakingHubAdmin.Controllers
             {
                 sourcedetail = sourceDetailRepo[0];
             }
-            sourcedetail.CategoryList = new List<SelectListItem>();
             RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Category");
             var _categoryList = categoryRepo.GetAll<Category>();
             sourcedetail.CategoryList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
@@ -412,7 +407,6 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo sourceRepo = new RepositoryBaseMongo("Source");
             var sourceRepos = sourceRepo.GetAll<Source>();
             var _sourceList = sourceRepos.Where(f => f.SourceId == sourcedetail.SourceId).ToList();
-            sourcedetail.SourceList = new List<SelectListItem>();
             sourcedetail.SourceList = new SelectList(_sourceList, "SourceId", "ShortDescription").ToList();
 
             ViewBag.SourceId = sourcedetail.SourceId;
@@ -480,12 +474,10 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Category");
             FeedPost model = new FeedPost();
-            model.CategoryList = new List<SelectListItem>();
             var _categoryList = repo.GetAll<Category>();
             model.CategoryList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
             model.CategoryList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
             RepositoryBaseMongo sourceRepo = new RepositoryBaseMongo("Source");
-            model.SourceList = new List<SelectListItem>();
             var sourcerepo = sourceRepo.GetAll<Source>();
             model.SourceList = new SelectList(sourcerepo, "SourceId", "ShortDescription").ToList();
             model.SourceList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
@@ -551,14 +543,12 @@ namespace BreakingHubAdmin.Controllers
             var feedPosts = repo.GetAll<FeedPost>().Where(f => f.FeedPostId == id).ToList();
             FeedPost model = new FeedPost();
             if (feedPosts.Count > 0) model = feedPosts[0];
-            model.CategoryList = new List<SelectListItem>();
             RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Category");
             var _categoryList = categoryRepo.GetAll<Category>();
             model.CategoryList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
             model.CategoryList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
             RepositoryBaseMongo sourceRepo = new RepositoryBaseMongo("Source");
             var sources = sourceRepo.GetAll<Source>();
-            model.SourceList = new List<SelectListItem>();
             model.SourceList = new SelectList(sources, "SourceId", "ShortDescription").ToList();
             return View(model);
         }
@@ -573,9 +563,9 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult FeedPostEdit(FeedPost feedpost)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("FeedPost");
-            var model1 = repo.GetAll<FeedPost>().Where(f => f.FeedPostId == feedpost.FeedPostId).ToList();
+            var feedPosts = repo.GetAll<FeedPost>().Where(f => f.FeedPostId == feedpost.FeedPostId).ToList();
             FeedPost _feedpost = new FeedPost();
-            if (model1.Count > 0) _feedpost = model1[0];
+            if (feedPosts.Count > 0) _feedpost = feedPosts[0];
             feedpost._id = _feedpost._id;
             repo.InsertOrUpdate(feedpost);
             return RedirectToAction("FeedPost");
@@ -592,7 +582,7 @@ namespace BreakingHubAdmin.Controllers
             var model = repo.GetAll<FeedPost>().Where(f => f.FeedPostId == id).ToList();
             FeedPost feedpost = new FeedPost();
             if (model.Count > 0) feedpost = model[0];
-            repo.Delete<SourceDetail>(feedpost._id);
+            repo.Delete<FeedPost>(feedpost._id);
             return RedirectToAction("FeedPost");
         }
 
@@ -672,10 +662,8 @@ namespace BreakingHubAdmin.Controllers
         /// <returns></returns>
         public ActionResult IndustriesAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Industries");
             Industries model = new Industries();
             model.IndustriesList = new List<SelectListItem>();
-            var _industriesList = repo.GetAll<Industries>();
             return View(model);
         }
 
@@ -788,7 +776,6 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Country");
             Country model = new Country();
-            model.CountryList = new List<SelectListItem>();
             var _CountryList = repo.GetAll<Country>();
             model.CountryList = new SelectList(_CountryList, "CountryID", "Title").ToList();
             model.CountryList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
@@ -879,12 +866,12 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Country");
             var CountryRepos = repo.GetAll<Country>().Where(f => f.CountryID == id).ToList();
-            Country Country = new Country();
+            Country country = new Country();
             if (CountryRepos.Count > 0)
             {
-                Country = CountryRepos[0];
+                country = CountryRepos[0];
             }
-            repo.Delete<Country>(Country._id);
+            repo.Delete<Country>(country._id);
             return RedirectToAction("Country");
         }
         #endregion
@@ -899,10 +886,9 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult StateAdd()
         {
             State model = new State();
-            model.StateList = new List<SelectListItem>();
-            RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Country");
-            var _categoryList = categoryRepo.GetAll<Country>();
-            model.StateList = new SelectList(_categoryList, "CountryId", "Title").ToList();
+            RepositoryBaseMongo countryRepo = new RepositoryBaseMongo("Country");
+            var _countryList = countryRepo.GetAll<Country>();
+            model.StateList = new SelectList(_countryList, "CountryId", "Title").ToList();
             model.StateList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
             return View(model);
         }
@@ -939,9 +925,9 @@ namespace BreakingHubAdmin.Controllers
             {
                 state = stateRepos[0];
             }
-            RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Country");
-            var _categoryList = categoryRepo.GetAll<Country>();
-            state.StateList = new SelectList(_categoryList, "CountryId", "Title").ToList();
+            RepositoryBaseMongo countryRepo = new RepositoryBaseMongo("Country");
+            var _countryList = countryRepo.GetAll<Country>();
+            state.StateList = new SelectList(_countryList, "CountryId", "Title").ToList();
             state.StateList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
            
             return View(state);
@@ -950,11 +936,11 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult StateEdit(State state)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("State");
-            var sourceRepos = repo.GetAll<State>().Where(f => f.StateId == state.StateId).ToList();
+            var stateRepos = repo.GetAll<State>().Where(f => f.StateId == state.StateId).ToList();
             State _state = new State();
-            if (sourceRepos.Count > 0)
+            if (stateRepos.Count > 0)
             {
-                _state = sourceRepos[0];
+                _state = stateRepos[0];
             }
             state._id = _state._id;
             repo.InsertOrUpdate(state);
@@ -988,9 +974,8 @@ namespace BreakingHubAdmin.Controllers
         {
              RepositoryBaseMongo repo = new RepositoryBaseMongo("Occupation");
              Occupation model = new Occupation();
-             model.OccupationList = new List<SelectListItem>();
-             var _categoryList = repo.GetAll<Occupation>();
-             model.OccupationList = new SelectList(_categoryList, "OccupationId", "Description").ToList();
+             var _occupationList = repo.GetAll<Occupation>();
+             model.OccupationList = new SelectList(_occupationList, "OccupationId", "Description").ToList();
              model.OccupationList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
              return View(model);
         }
@@ -1070,9 +1055,8 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("EmailTemplate");
             EmailTemplate model = new EmailTemplate();
-            model.EmailTemplateList = new List<SelectListItem>();
-            var _categoryList = repo.GetAll<EmailTemplate>();
-            model.EmailTemplateList = new SelectList(_categoryList, "EmailId", "Description").ToList();
+            var _emailTemplateList = repo.GetAll<EmailTemplate>();
+            model.EmailTemplateList = new SelectList(_emailTemplateList, "EmailId", "Description").ToList();
             model.EmailTemplateList.Insert(0, (new SelectListItem { Text = "None", Value = "0" }));
             return View(model);
         }
@@ -1083,10 +1067,10 @@ namespace BreakingHubAdmin.Controllers
             RepositoryBaseMongo repo = new RepositoryBaseMongo("EmailTemplate");
 
             int max_id = 0;
-            var Occ_List = repo.GetAll<EmailTemplate>().ToList();
+            var emailTemplateList = repo.GetAll<EmailTemplate>().ToList();
 
-            if (Occ_List.Any())
-                max_id = Occ_List.Max(x => x.EmailId);
+            if (emailTemplateList.Any())
+                max_id = emailTemplateList.Max(x => x.EmailId);
 
             max_id++;
             Email.EmailId = max_id;
@@ -1114,13 +1098,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult EmailTemplateEdit(EmailTemplate Email)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("EmailTemplate");
-            var OccRepos = repo.GetAll<EmailTemplate>().Where(f => f.EmailId == Email.EmailId).ToList();
-            EmailTemplate Occ = new EmailTemplate();
-            if (OccRepos.Count > 0)
+            var EmailRepos = repo.GetAll<EmailTemplate>().Where(f => f.EmailId == Email.EmailId).ToList();
+            EmailTemplate _email = new EmailTemplate();
+            if (EmailRepos.Count > 0)
             {
-                Occ = OccRepos[0];
+                _email = EmailRepos[0];
             }
-            Email._id = Occ._id;
+            Email._id = _email._id;
             repo.InsertOrUpdate(Email);
             return RedirectToAction("EmailTemplate");
         }
@@ -1128,13 +1112,13 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult EmailTemplateDelete(int Id)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("EmailTemplate");
-            var OccRepos = repo.GetAll<EmailTemplate>().Where(f => f.EmailId == Id).ToList();
-            EmailTemplate Occ = new EmailTemplate();
-            if (OccRepos.Count > 0)
+            var EmailRepos = repo.GetAll<EmailTemplate>().Where(f => f.EmailId == Id).ToList();
+            EmailTemplate Email = new EmailTemplate();
+            if (EmailRepos.Count > 0)
             {
-                Occ = OccRepos[0];
+                Email = EmailRepos[0];
             }
-            repo.Delete<EmailTemplate>(Occ._id);
+            repo.Delete<EmailTemplate>(Email._id);
             return RedirectToAction("EmailTemplate");
         }
         #endregion
@@ -1166,12 +1150,12 @@ namespace BreakingHubAdmin.Controllers
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Users");
             var usersRepo = repo.GetAll<Users>().Where(f => f.UserId == user.UserId).ToList() ;
-            Users users = new Users();
+            Users storedUser = new Users();
             if (usersRepo.Count > 0)
             {
-                users = usersRepo[0];
+                storedUser = usersRepo[0];
             }
-            user.UserId = users.UserId;
+            user.UserId = storedUser.UserId;
             var date = dob_month + "/" + dob_day + "/" + dob_year;
             user.BirthDay = Convert.ToDateTime(date).AddDays(1);
             repo.InsertOrUpdate(user);
@@ -1196,7 +1180,6 @@ namespace BreakingHubAdmin.Controllers
 
         public ActionResult AddTags()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Tags");
             Tags tag = new Tags();
             return View(tag);
         }
@@ -1389,7 +1372,6 @@ namespace BreakingHubAdmin.Controllers
 
         public ActionResult EthnicityAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Ethnicity");
             Ethnicity eth = new Ethnicity();
             return View(eth);
         }
@@ -1467,7 +1449,6 @@ namespace BreakingHubAdmin.Controllers
 
         public ActionResult BodyTypeAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("BodyType");
             BodyType body = new BodyType();
             return View(body);
         }
@@ -1545,7 +1526,6 @@ namespace BreakingHubAdmin.Controllers
 
         public ActionResult EyeColorAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("EyeColor");
             EyeColor eye = new EyeColor();
             return View(eye);
         }
@@ -1617,18 +1597,17 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult Religion()
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Religion");
-            var EyeReligions = repo.GetAll<Religion>();
-            return View(EyeReligions);
+            var religions = repo.GetAll<Religion>();
+            return View(religions);
         }
 
         public ActionResult ReligionAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Religion");
             Religion religion = new Religion();
             return View(religion);
         }
         [HttpPost]
-        public ActionResult ReligionAdd(Religion per)
+        public ActionResult ReligionAdd(Religion religion)
         {
             if (ModelState.IsValid)
             {
@@ -1642,12 +1621,12 @@ namespace BreakingHubAdmin.Controllers
                     max_id = RelList.Max(x => x.ReligionId);
 
                 max_id++;
-                per.ReligionId = max_id;
+                religion.ReligionId = max_id;
 
-                repo.InsertOrUpdate(per);
+                repo.InsertOrUpdate(religion);
                 return RedirectToAction("Religion");
             }
-            return View(per);
+            return View(religion);
         }
 
         public ActionResult ReligionEdit(int id)
@@ -1699,7 +1678,6 @@ namespace BreakingHubAdmin.Controllers
         }
         public ActionResult SmokingHabitsAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("SmokingHabits");
             SmokingHabits smk = new SmokingHabits();
             
             return View(smk);
@@ -1779,7 +1757,6 @@ namespace BreakingHubAdmin.Controllers
         }
         public ActionResult CurrentlyLivingWithAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("CurrentlyLivingWith");
             CurrentlyLivingWith clw = new CurrentlyLivingWith();
             return View(clw);
         }
@@ -1855,7 +1832,6 @@ namespace BreakingHubAdmin.Controllers
         }
         public ActionResult DrinkingHabitsAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("DrinkingHabits");
             DrinkingHabits drnk = new DrinkingHabits();
             return View(drnk);
         }
@@ -2010,7 +1986,6 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult JobFunctionAdd()
         {
             JobFunction model = new JobFunction();
-            model.JobFunctionList = new List<SelectListItem>();
             RepositoryBaseMongo categoryRepo = new RepositoryBaseMongo("Category");
             var _categoryList = categoryRepo.GetAll<Category>();
             model.JobFunctionList = new SelectList(_categoryList, "CategoryId", "ShortDescription").ToList();
@@ -2086,13 +2061,12 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult Personality()
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Personality");
-            var PersonalityReligions = repo.GetAll<Personality>();
-            return View(PersonalityReligions);
+            var personalities = repo.GetAll<Personality>();
+            return View(personalities);
         }
 
         public ActionResult PersonalityAdd()
         {
-            RepositoryBaseMongo repo = new RepositoryBaseMongo("Personality");
             Personality personality = new Personality();
             return View(personality);
         }
@@ -2122,38 +2096,38 @@ namespace BreakingHubAdmin.Controllers
         public ActionResult PersonalityEdit(int id)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Personality");
-            var relRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == id).ToList();
-            Personality rel = new Personality();
-            if (relRepos.Count > 0)
+            var personalityRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == id).ToList();
+            Personality personality = new Personality();
+            if (personalityRepos.Count > 0)
             {
-                rel = relRepos[0];
+                personality = personalityRepos[0];
             }
-            return View(rel);
+            return View(personality);
         }
         [HttpPost]
-        public ActionResult PersonalityEdit(Personality rel)
+        public ActionResult PersonalityEdit(Personality personality)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Personality");
-            var relRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == rel.PersonalityId).ToList();
-            Personality _rel = new Personality();
-            if (relRepos.Count > 0)
+            var personalityRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == personality.PersonalityId).ToList();
+            Personality _personality = new Personality();
+            if (personalityRepos.Count > 0)
             {
-                _rel = relRepos[0];
+                _personality = personalityRepos[0];
             }
-            rel._id = _rel._id;
-            repo.InsertOrUpdate(rel);
+            personality._id = _personality._id;
+            repo.InsertOrUpdate(personality);
             return RedirectToAction("Personality");
         }
         public ActionResult PersonalityDelete(int id)
         {
             RepositoryBaseMongo repo = new RepositoryBaseMongo("Personality");
-            var relRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == id).ToList();
-            Personality rel = new Personality();
-            if (relRepos.Count > 0)
+            var personalityRepos = repo.GetAll<Personality>().Where(f => f.PersonalityId == id).ToList();
+            Personality personality = new Personality();
+            if (personalityRepos.Count > 0)
             {
-                rel = relRepos[0];
+                personality = personalityRepos[0];
             }
-            repo.Delete<Religion>(rel._id);
+            repo.Delete<Personality>(personality._id);
             return RedirectToAction("Personality");
         }
         #endregion
